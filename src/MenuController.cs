@@ -530,10 +530,13 @@ public class MenuController : MonoBehaviour {
     // more games method for settings
     public void moreGameMethod()
     {
+        moreGamesMethod();
     }
     // rate us method for settings
     public void rateUsMethod()
     {
+        GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
+        Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier);
     }
     // Store menthod
     public void storeButtonMethod()

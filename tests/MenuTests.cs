@@ -126,10 +126,13 @@ public class MenuTests {
     }
 
     [Fact]
-    public void moreGamesOpensDeveloperPage()
+    public void moreGamesAndRateUsOpenTheirPages()
     {
         MenuHost host = new MenuHost();
-        Assert.Contains("engine asked: open URL https://play.google.com/store/apps/developer?id=Sample+Games+Studio", host.command("moreGamesMethod"));
+        string developerPage = "engine asked: open URL https://play.google.com/store/apps/developer?id=Sample+Games+Studio";
+        Assert.Contains(developerPage, host.command("moreGamesMethod"));
+        Assert.Contains(developerPage, host.command("moreGameMethod"));
+        Assert.Contains("engine asked: open URL https://play.google.com/store/apps/details?id=com.Company.ProductName", host.command("rateUsMethod"));
     }
 
     [Fact]
