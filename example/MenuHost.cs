@@ -108,13 +108,10 @@ public class MenuHost {
         menu.map01Off = child(menu.settingsPanel, "map01Off");
         menu.map02On = child(menu.settingsPanel, "map02On");
         menu.map02Off = child(menu.settingsPanel, "map02Off");
-        menu.quitPanel = new GameObject("quitPanel");
-        menu.quitPanel.SetActive(false);
-        menu.loadingPanel = new GameObject("loadingPanel");
-        menu.loadingPanel.SetActive(false);
+        menu.quitPanel = child(null, "quitPanel", false);
+        menu.loadingPanel = child(null, "loadingPanel", false);
 
-        menu.levelsPanel = new GameObject("levelsPanel");
-        menu.levelsPanel.SetActive(false);
+        menu.levelsPanel = child(null, "levelsPanel", false);
         slide(menu.levelsPanel);
         menu.levelsBG = child(menu.levelsPanel, "levelsBG");
         fade(menu.levelsBG, 0, 1);
@@ -130,8 +127,7 @@ public class MenuHost {
         menu.lockSpritesLevels02 = locks(menu.MissionsPanels[1]);
         menu.lockSpritesLevels03 = locks(menu.MissionsPanels[2]);
 
-        menu.storePanel = new GameObject("storePanel");
-        menu.storePanel.SetActive(false);
+        menu.storePanel = child(null, "storePanel", false);
         menu.pointsLabel = child(menu.storePanel, "pointsLabel").AddComponent<UILabel>();
         menu.storeBG = child(menu.storePanel, "storeBG");
         fade(menu.storeBG, 0, 1);
@@ -148,14 +144,14 @@ public class MenuHost {
         child(menu.buyGunPop, "buyGunPopPrice").AddComponent<UILabel>();
         menu.buyCashPopup = child(menu.storePanel, "buyCashPopup", false);
         // the ad object is a prefab: it is not in the scene until showAdsForPoints instantiates it
-        menu.unity = new GameObject("unity");
-        menu.unity.SetActive(false);
+        menu.unity = child(null, "unity", false);
         return menu;
     }
+    // an object of the scene under parent (null: at the top)
     static GameObject child(GameObject parent, string name, bool active = true)
     {
         GameObject gameObject = new GameObject(name);
-        gameObject.transform.SetParent(parent.transform);
+        gameObject.transform.SetParent(parent?.transform);
         gameObject.SetActive(active);
         return gameObject;
     }
