@@ -23,7 +23,7 @@ public class MenuController : MonoBehaviour {
     public UISlider rotationSenstivitySlider;
     public GameObject map01On, map01Off, map02On, map02Off;
     private int currentActiveMissionsPanel = 1;
-    private bool isFromStage01, isFromStage02, isFromStage03, isFromStage04, isFromStage05, isNotFromNextPreviousButtons;
+    private bool isFromStage01, isFromStage02, isFromStage03, isFromStage04, isFromStage05, isFromNextPreviousButtons;
     private int currentLevelClicked;
     public GameObject crossSettings;
 
@@ -69,7 +69,7 @@ public class MenuController : MonoBehaviour {
         currentLevelClicked = 0;
 		setSoundSprites=true;
         currentActiveMissionsPanel = 1;
-        isFromStage01=isFromStage02=isFromStage03=isFromStage04 = isFromStage05 = isNotFromNextPreviousButtons=false;
+        isFromStage01=isFromStage02=isFromStage03=isFromStage04 = isFromStage05 = isFromNextPreviousButtons=false;
         PlayerPrefs.SetInt("unloackedLevelsStage01", (PlayerPrefs.HasKey("unloackedLevelsStage01") ? PlayerPrefs.GetInt("unloackedLevelsStage01") : 1));
         PlayerPrefs.SetInt("unloackedLevelsStage02", (PlayerPrefs.HasKey("unloackedLevelsStage02") ? PlayerPrefs.GetInt("unloackedLevelsStage02") : 1));
         PlayerPrefs.SetInt("unloackedLevelsStage03", (PlayerPrefs.HasKey("unloackedLevelsStage03") ? PlayerPrefs.GetInt("unloackedLevelsStage03") : 1));
@@ -303,12 +303,12 @@ public class MenuController : MonoBehaviour {
     public void levelmethod()
     {
         GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
-        if (!isNotFromNextPreviousButtons)
+        if (!isFromNextPreviousButtons)
         {
             currentLevelClicked = int.Parse(UIButton.current.name);
         }else
         {
-            isNotFromNextPreviousButtons = false;
+            isFromNextPreviousButtons = false;
         }
         if (currentActiveMissionsPanel != currentLevelClicked)
         {
@@ -432,7 +432,7 @@ public class MenuController : MonoBehaviour {
         {
             levelsScrollView.GetComponent<SpringPanel>().target.x = -725;
             levelsScrollView.GetComponent<SpringPanel>().enabled = true;
-            isNotFromNextPreviousButtons = true;
+            isFromNextPreviousButtons = true;
             currentLevelClicked = 2;
             levelmethod();
         }
@@ -440,7 +440,7 @@ public class MenuController : MonoBehaviour {
         {
             levelsScrollView.GetComponent<SpringPanel>().target.x = -1210;
             levelsScrollView.GetComponent<SpringPanel>().enabled = true;
-            isNotFromNextPreviousButtons = true;
+            isFromNextPreviousButtons = true;
             currentLevelClicked = 3;
             levelmethod();
         }
@@ -454,7 +454,7 @@ public class MenuController : MonoBehaviour {
             levelsScrollView.GetComponent<SpringPanel>().target.x = -725;
             levelsScrollView.GetComponent<SpringPanel>().enabled = true;
             currentLevelClicked = 2;
-            isNotFromNextPreviousButtons = true;
+            isFromNextPreviousButtons = true;
             levelmethod();
         }
         else if (levelsScrollView.GetComponent<SpringPanel>().target.x <= -723 && levelsScrollView.GetComponent<SpringPanel>().target.x >= -727)
@@ -462,7 +462,7 @@ public class MenuController : MonoBehaviour {
             levelsScrollView.GetComponent<SpringPanel>().target.x = -242;
             levelsScrollView.GetComponent<SpringPanel>().enabled = true;
             currentLevelClicked = 1;
-            isNotFromNextPreviousButtons = true;
+            isFromNextPreviousButtons = true;
             levelmethod();
         }
     }
