@@ -640,9 +640,9 @@ public class MenuController : MonoBehaviour {
     }
     void setWeaponLabels(GameObject weapon)
     {
-        Transform[] aa = weapon.GetComponentsInChildren<Transform>();
-        aa[0].gameObject.SetActive(true);
-        aa[1].gameObject.SetActive(false);
+        Transform[] children = weapon.GetComponentsInChildren<Transform>();
+        children[0].gameObject.SetActive(true);
+        children[1].gameObject.SetActive(false);
     }
     // medicKitMethod
     public void medicKitMethod()
